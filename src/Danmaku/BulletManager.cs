@@ -1,0 +1,91 @@
+/*
+ * Global bullet registry keyed by id and held in static fields. Insertions and removals are queued
+ * and applied at the end of Update, after every registered bullet has run RefreshAndJudge. Bullets
+ * can therefore spawn or remove bullets during the loop without changing the dictionary that is
+ * being enumerated.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Danmaku
+{
+    public class BulletManager : MonoBehaviour
+    {
+        //Id赋值器，使得id不重复
+        public static int Id = 0;
+
+        //保存子弹数量的队列
+        public static Dictionary<int, Bullet> bullets = new Dictionary<int, Bullet>();
+
+        //需要剔除的子弹id
+        public static List<int> IDS = new List<int>();
+
+        //需要添加的子弹
+        public static List<Bullet> IAS = new List<Bullet>();
+
+        public static void ClearBulletManager()
+        {
+            if (bullets.Count > 0)
+            {
+                bullets.Clear();
+            }
+
+            if(IDS.Count > 0)
+            {
+                IDS.Clear();
+            }
+
+            if (IAS.Count > 0)
+            {
+                IAS.Clear();
+            }
+
+        }
+
+        // Use this for initialization
+        void Start()
+        {
+
+        }
+
+        public static void InsertBullet(Bullet b)
+        {
+            // Ids come from one static counter that ClearBulletManager does not reset, so they
+            // stay unique across clears.
+            b.id = Id++;
+            IAS.Add(b);
+            b.Initialization();
+        }
+
+        public static void RemoveBullet(Bullet b)
+        {
+            IDS.Add(b.id);
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+            foreach (KeyValuePair<int, Bullet> a in bullets)
+            {
+                a.Value.RefreshAndJudge();
+            }
+
+            // Removals run before additions, so a bullet removed in the same frame it was inserted
+            // is still added.
+            foreach (int i in IDS)
+            {
+                bullets.Remove(i);
+            }
+            IDS.Clear();
+
+            foreach(Bullet b in IAS)
+            {
+                bullets.Add(b.id, b);
+            }
+            IAS.Clear();
+
+        }
+
+    }
+
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Danmaku;
+
+namespace Danmaku
+{
+    //Controll the SPA bar of the enemy
+    public class UI_SPA2 : MonoBehaviour
+    {
+        // Use this for initialization
+        void Start()
+        {
+
+        }
+
+        // Update is called once per frame
+        void LateUpdate()
+        {
+            if (GameSystem.PlayerEnemy != null)
+            {
+                GetComponent<Image>().fillAmount = (float)GameSystem.PlayerEnemy.SPA / GameSystem.PlayerEnemy.spAMax;
+            }
+        }
+    }
+}

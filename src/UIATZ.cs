@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIATZ : MonoBehaviour {
+
+    public Transform CameraTrans;
+    private void LateUpdate()
+    {
+        transform.rotation = CameraTrans.rotation;
+    }
+}
