@@ -62,11 +62,11 @@ namespace Danmaku
             // the last child settled, or on the very first call when there are no children.
             if (!hasNodeRunning)
             {
-                // AnyOneSuccess finishes only if no child failed, while the other mode finishes if
+                // AllClear finishes only if no child failed, while the other mode finishes if
                 // any child finished. With two finished children and one failed, the first gives
                 // failed and the second finished; with no children, the first gives finished and
                 // the second failed.
-                if (this.mode == ParallelNodeFinishMode.AnyOneSuccess)
+                if (this.mode == ParallelNodeFinishMode.AllClear)
                 {
                     this.ExecuteState = noNodeFailed ? BehaviorExecuteState.finishied : BehaviorExecuteState.failed;
                 }

@@ -106,4 +106,42 @@ namespace Danmaku
         /// </summary>
         public int FinalDamage { get; set; }
     }
+
+    /// <summary>
+    /// 治疗事件参数，处理者可以修改治疗量
+    /// </summary>
+    public class HealEventArgs
+    {
+        public HealEventArgs(Character HealSource, int HealValue, HealMode HealMode)
+        {
+            this.HealSource = HealSource;
+            this.HealValue = HealValue;
+            this.HealMode = HealMode;
+        }
+
+        public Character HealSource { get; set; }
+
+        public int HealValue { get; set; }
+
+        public HealMode HealMode { get; set; }
+    }
+
+    /// <summary>
+    /// Buff伤害事件参数，处理者可以修改伤害和伤害类型
+    /// </summary>
+    public class DamageBuffEventArgs
+    {
+        public DamageBuffEventArgs(DamageMode DamageMode, int Damage, Buff source)
+        {
+            this.DamageMode = DamageMode;
+            this.Damage = Damage;
+            this.source = source;
+        }
+
+        public DamageMode DamageMode { get; set; }
+
+        public int Damage { get; set; }
+
+        public Buff source { get; private set; }
+    }
 }

@@ -420,6 +420,8 @@ namespace Danmaku
                 HealSource = a.HealSource;
                 healMode = a.HealMode;
             }
+
+            HP += healValue;
         }
 
         /// <summary>

@@ -1,0 +1,6 @@
+namespace Danmaku
+{
+    public class ActionList<T>
+    {
+    }
+}
