@@ -36,13 +36,10 @@ public static class Program
         string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         int frames = 1;
         int first = 0;
-        if (words.Length > 0 && int.TryParse(words[0], out frames))
+        if (words.Length > 0 && int.TryParse(words[0], out int count))
         {
+            frames = count;
             first = 1;
-        }
-        else
-        {
-            frames = 1;
         }
         var held = new Dictionary<string, float>();
         var clicks = new List<string>();

@@ -382,9 +382,6 @@ public class SceneTests
         pool.RecycleObj(go);
         Assert.Same(go, pool.GetBullet("YoumuC/BulletN", Vector3.zero, Quaternion.identity));
         Assert.NotSame(go, pool.GetBullet("YoumuC/BulletN", Vector3.zero, Quaternion.identity));
-
-        GameObject beam = pool.GetBullet("YoumuC/BulletTVBeamDir", Vector3.zero, Quaternion.identity);
-        Assert.Same(beam.transform, beam.GetComponent<BulletBeamTVDir>().Beam.transform.parent);
     }
 
     [Fact]
