@@ -318,10 +318,12 @@ public class SceneTests
     public void DeathExplodesShowsEndAndReturnsToStartOnce()
     {
         City();
+        int points = GameSystem.APoint;
         P2.HP = 1;
         Step("Fire11");
         Step("40");
         Assert.Equal(0, P2.HP);
+        Assert.Equal(points + 1, GameSystem.APoint);
         Assert.Equal("death", Music);
         Assert.True(P2.explosion.isPlaying);
         Assert.False(P2.model.gameObject.activeSelf);
@@ -329,10 +331,12 @@ public class SceneTests
         Assert.Single(AudioManager.Instance.audiosource.oneShots, AudioManager.Instance.audios[2]);
         P2.HP = 0;
         Assert.Single(AudioManager.Instance.audiosource.oneShots, AudioManager.Instance.audios[2]);
+        Assert.Equal(points + 1, GameSystem.APoint);
         Step("200");
         Assert.Equal("City", SceneManager.GetActiveScene().name);
         Step("50");
         Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        Assert.Equal((points + 1).ToString(), Find<UIS>().texta.text);
 
         Load("Main");
         AudioManager.Instance.StarDeathAudio(2, 0);

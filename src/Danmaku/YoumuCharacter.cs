@@ -134,6 +134,10 @@ namespace Danmaku
                 if (!isdeath)
                 {
                     isdeath = true;
+                    if (PlayerID == 1)
+                        GameSystem.BPoint++;
+                    else
+                        GameSystem.APoint++;
                     AudioManager.Instance.StarDeathAudio(2, 0);
                     if (explosion)
                     {
