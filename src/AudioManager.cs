@@ -56,6 +56,7 @@ public class AudioManager : MonoBehaviour
     {
         musicSource.Stop();
         musicSource.clip = musics[id];
+        musicSource.loop = false;
         musicSource.Play();
         StartCoroutine(DeathAudiosTime(nextId));
     }

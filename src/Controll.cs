@@ -4,8 +4,10 @@
  * each ID in use. Each static Valid flag disables one input for every player at once: axes then
  * return Vector2.zero and buttons return false. Fire1, Defend, Rush and TargetLock use button
  * queries in held, pressed-this-frame and released-this-frame forms. Fire2 and Fire3 are read as
- * axes that count as pressed above 0.3.
+ * axes that count as pressed above 0.3; their release queries compare with the previous call, so
+ * they must be polled once a frame.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -37,6 +39,9 @@ public static class Controll
     public static bool DefendValid = true;
     public static bool RushValid = true;
     public static bool TargetLockValid = true;
+
+    // 扳机是轴，没有 GetButtonUp：记下上一次查询时是否按下
+    private static readonly Dictionary<string, bool> triggerHeld = new Dictionary<string, bool>();
 
     public static Vector2 getAxisLeft(int PlayerID)
     {
@@ -99,12 +104,19 @@ public static class Controll
 
     public static bool getFire2Up(int PlayerID)
     {
-        return Input.GetAxis("Fire2" + PlayerID) > 0.3f && Fire2Valid;
+        return getTriggerUp("Fire2" + PlayerID) && Fire2Valid;
     }
 
     public static bool getFire3Up(int PlayerID)
     {
-        return Input.GetAxis("Fire3" + PlayerID) > 0.3f && Fire3Valid;
+        return getTriggerUp("Fire3" + PlayerID) && Fire3Valid;
+    }
+
+    private static bool getTriggerUp(string axisName)
+    {
+        bool wasHeld = triggerHeld.TryGetValue(axisName, out bool held) && held;
+        triggerHeld[axisName] = Input.GetAxis(axisName) > 0.3f;
+        return wasHeld && !triggerHeld[axisName];
     }
 
     public static bool getDefend(int PlayerID)

@@ -16,7 +16,7 @@ public class MyGlobalDebug : MonoBehaviour {
 	
 		string s = string.Empty;
 
-		s += Input.GetJoystickNames ();
+		s += string.Join (",", Input.GetJoystickNames ());
 		s += ":";
 		s += Input.GetButton ("Fire11");
 		s += Input.GetButton ("Fire21");

@@ -171,6 +171,11 @@ public class CallerTests
         Assert.Equal(12, points.Length);
         Assert.All(points, p => Assert.Equal(1, p.magnitude, 4));
         Assert.Empty(GameSystem.GetPointsOnSphere(Vector2.zero, 6));
+        // 16 gives 5 points an edge, 22.5° apart, so the fifth point is the corner (1, 0, 0)
+        Vector3 corner = GameSystem.GetPointsOnSphere(Vector2.zero, 16)[4];
+        Assert.Equal((1f, 0f, 0f), (MathF.Round(corner.x, 4), MathF.Round(corner.y, 4), MathF.Round(corner.z, 4)));
+        Vector3 turnedFirst = GameSystem.GetPointsOnSphere(new Vector2(0, 90), 4)[0];
+        Assert.Equal((1f, 0f, 0f), (MathF.Round(turnedFirst.x, 4), MathF.Round(turnedFirst.y, 4), MathF.Round(turnedFirst.z, 4)));
 
         Assert.Equal(90, GameSystem.ConvertDirationTOEularAngles(new Vector2(0, 3)), 3);
         Assert.Equal(180, GameSystem.ConvertDirationTOEularAngles(new Vector2(-1, 0)), 3);
@@ -215,6 +220,13 @@ public class CallerTests
             Assert.False(check.input(1) || check.input(2));
             field.SetValue(null, true);
         }
+        // Fire2 and Fire3 are axes: release is only the first frame below 0.3 after a held one
+        Step("Fire21 Fire31");
+        Assert.Equal((false, false), (Controll.getFire2Up(1), Controll.getFire3Up(1)));
+        Step("");
+        Assert.Equal((true, true), (Controll.getFire2Up(1), Controll.getFire3Up(1)));
+        Step("");
+        Assert.Equal((false, false), (Controll.getFire2Up(1), Controll.getFire3Up(1)));
     }
 
     static float Area(Vector2 p, Vector2 q, Vector2 r)

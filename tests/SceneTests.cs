@@ -264,9 +264,9 @@ public class SceneTests
         Assert.Equal(P2.Position.x, warning.transform.position.x, 3);
         Step("34 Defend1");
         Assert.True(warning);
+        Assert.Equal(0, Live<BulletBed>());
         Step("Defend1");
         Assert.False(warning);
-        Assert.Equal(0, Live<BulletBed>());
         Step("Defend1");
         BulletBed bed = BulletManager.bullets.Values.OfType<BulletBed>().Single();
         Assert.Equal(P2.Position.x, bed.Position.x, 3);

@@ -170,7 +170,7 @@ namespace Danmaku
             int Count = 0;
             foreach (var item in PointList)
             {
-                Result[Count] = item;
+                Result[Count] = Quaternion.Euler(AngleDiration.x, AngleDiration.y, 0) * item;
                 Count++;
             }
             return Result;
@@ -178,9 +178,9 @@ namespace Danmaku
 
         private static void InsertPointsTri(LinkedList<Vector3> pointList, int PlateCount, Vector3 P1)
         {
-            Matrix4x4 tempHorizontalM = Matrix4x4.Rotate(Quaternion.Euler(0, 90 / (PlateCount - 1), 0));
-            Matrix4x4 tempVerticalM = Matrix4x4.Rotate(Quaternion.Euler(90 / (PlateCount - 1), 0, 0));
-            Matrix4x4 tempUnderM = Matrix4x4.Rotate(Quaternion.Euler(0, 0, 90 / (PlateCount - 1)));
+            Matrix4x4 tempHorizontalM = Matrix4x4.Rotate(Quaternion.Euler(0, 90f / (PlateCount - 1), 0));
+            Matrix4x4 tempVerticalM = Matrix4x4.Rotate(Quaternion.Euler(90f / (PlateCount - 1), 0, 0));
+            Matrix4x4 tempUnderM = Matrix4x4.Rotate(Quaternion.Euler(0, 0, 90f / (PlateCount - 1)));
             while (PlateCount > 1)
             {
                 pointList.AddLast(P1);                                   //Add A

@@ -1,8 +1,8 @@
 /*
  * A pooled bullet that hits the enemy target inside radius 1 and grants graze MP in the ring just
  * outside it. Initialization must run first: it copies the fire point's pose and takes the target
- * from the source chain. Each RefreshAndJudge call then tests for a hit, tests for a graze and
- * steps forward.
+ * from the source chain. Each RefreshAndJudge call then tests for a hit, which sends it back to
+ * the pool, or else tests for a graze and steps forward.
  */
 using UnityEngine;
 
@@ -19,7 +19,7 @@ namespace Danmaku.MIROBEXCharacter
         {
             radius = 1;
             speed = 10;
-            transform.position = new Vector2(firePos.transform.position.x, firePos.transform.position.z);
+            transform.position = new Vector3(firePos.transform.position.x, 0, firePos.transform.position.z);
 
             transform.rotation = firePos.transform.rotation;
             owner = FindObjectOfType<CharacterB>();
@@ -28,15 +28,12 @@ namespace Danmaku.MIROBEXCharacter
         bool JudgeAttack()
         {
             bool b = false;
-            // Both this bullet's and the target's positions are rewritten to (x, z, 0) before
-            // measuring, so the target's own transform changes too, and JudgeBrush later measures
-            // these same values.
-            transform.position = new Vector2(transform.position.x, transform.position.z);
-            if (enemyTarget != null)
-                enemyTarget.transform.position = new Vector2(enemyTarget.transform.position.x, enemyTarget.transform.position.z);
+            // Both positions are measured on the x-z ground plane, and JudgeBrush later measures
+            // these same values; neither transform is changed.
+            Position = new Vector2(transform.position.x, transform.position.z);
             if (enemyTarget != null)
             {
-                if (Vector2.Distance(transform.position, enemyTarget.transform.position) <= radius)
+                if (Vector2.Distance(Position, enemyTarget.Position) <= radius)
                 {
                     b = true;
                 }
@@ -54,7 +51,7 @@ namespace Danmaku.MIROBEXCharacter
             {
                 // With radius 1 the graze band is (1, 2]: a target 1.5 away grazes, while one 1.0
                 // away is a hit instead, so the two never both fire.
-                if (Vector2.Distance(transform.position, enemyTarget.transform.position) <= radius + 1 && Vector2.Distance(transform.position, enemyTarget.transform.position) > radius)
+                if (Vector2.Distance(Position, enemyTarget.Position) <= radius + 1 && Vector2.Distance(Position, enemyTarget.Position) > radius)
                 {
                     b = true;
                 }
@@ -75,9 +72,10 @@ namespace Danmaku.MIROBEXCharacter
         {
             if (JudgeAttack()) {
                 // Knockback points from the bullet to the target in the x-z plane; the bullet goes
-                // back to the pool but still steps forward later in this same call.
+                // back to the pool and does nothing more in this call.
                 enemyTarget.BeDamageBySkill(10, source, new Vector3(enemyTarget.transform.position.x - this.transform.position.x, 0, enemyTarget.transform.position.z - this.transform.position.z));
                 ObjectPool.GetInstance().RecycleObj(this.gameObject);
+                return;
             }
             if (JudgeBrush())
             {

@@ -1,8 +1,9 @@
 /*
  * A skill that fires one BigBullet from the pool. Its Casting phase calls SkillCast, which on a
  * fresh press of fire 1 reruns Initialization, paying the SPA cost and rebuilding the rules. It
- * then spawns the bullet at the owner's ground position. While the button is held and RuleComplete
- * is not yet satisfied, the bullet is put back at that position on each call.
+ * then spawns the bullet at the owner's ground position, facing the owner's direction. While the
+ * button is held and RuleComplete is not yet satisfied, the bullet widens in x and z by expandSpeed
+ * a second and is put back at that position on each call.
  */
 using UnityEngine;
 namespace Danmaku.MIROBEXCharacter
@@ -57,21 +58,21 @@ namespace Danmaku.MIROBEXCharacter
 
         }
         public void SkillCast() {
-            Vector2 source = new Vector2(owner.owner.transform.position.x, owner.owner.transform.position.z);
+            Vector3 source = new Vector3(owner.owner.transform.position.x, 0, owner.owner.transform.position.z);
             Vector3 directionToCast = character.Direction;
 
             if (Controll.getFire1Down(character.PlayerID))
             {
                 Initialization();
-                // The direction's components are passed to Quaternion.Euler as angles in degrees.
-                bullet = ObjectPool.GetInstance().GetBullet("BigBullet", source,  Quaternion.Euler(directionToCast));
+                bullet = ObjectPool.GetInstance().GetBullet("BigBullet", source,  GameSystem.GetRotationOfDirection(directionToCast));
             }
             if (Controll.getFire1(character.PlayerID))
             {
                 if ((bool)RuleComplete == false)
                 {
                     Vector3 tempBulletScale = bullet.transform.localScale;
-                    tempBulletScale = new Vector3(tempBulletScale.x * expandSpeed * Time.deltaTime, tempBulletScale.y * 1, tempBulletScale.z * expandSpeed *Time.deltaTime);
+                    tempBulletScale = new Vector3(tempBulletScale.x + expandSpeed * Time.deltaTime, tempBulletScale.y * 1, tempBulletScale.z + expandSpeed *Time.deltaTime);
+                    bullet.transform.localScale = tempBulletScale;
                     bullet.transform.position = source;
                 }
             }
