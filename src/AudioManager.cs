@@ -1,7 +1,7 @@
 /*
  * Plays sound effects and looping music through two AudioSources, reached through the static
  * Instance that Awake sets. Clips are picked by index into the audios and musics lists, so an
- * index outside a list throws. StarDeathAudio plays one music track without looping, then a
+ * index outside a list throws. StartDeathAudio plays one music track without looping, then a
  * coroutine switches to another looping track after nine seconds.
  */
 using System.Collections;
@@ -52,7 +52,7 @@ public class AudioManager : MonoBehaviour
         musicSource.Play();
     }
 
-    public void StarDeathAudio(int id,int nextId)
+    public void StartDeathAudio(int id,int nextId)
     {
         musicSource.Stop();
         musicSource.clip = musics[id];

@@ -6,14 +6,14 @@ using UnityEngine;
 
 public class BallC : MonoBehaviour {
 
-	Color c;
+	Color startColor;
 	public Color CR;
 
 	public bool Lock;
 
 	public float BC = 1;
 	void Start () {
-		c = GetComponent<MeshRenderer> ().material.GetColor ("_TintColor");
+		startColor = GetComponent<MeshRenderer> ().material.GetColor ("_TintColor");
 	}
 	
 	// Update is called once per frame
@@ -35,7 +35,7 @@ public class BallC : MonoBehaviour {
 			if (BC < 1)
 				GetComponent<MeshRenderer> ().material.SetColor ("_TintColor", CR * BC);
 		} else {
-			GetComponent<MeshRenderer> ().material.SetColor ("_TintColor", c * BC);
+			GetComponent<MeshRenderer> ().material.SetColor ("_TintColor", startColor * BC);
 		}
 		
 

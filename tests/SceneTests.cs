@@ -50,8 +50,8 @@ public class SceneTests
         ObjectPool.GetInstance().RecycleObj(kept);
         Step("Submit");
         Assert.Equal("City", SceneManager.GetActiveScene().name);
-        Assert.Empty(BulletManager.IAS);
-        Assert.Empty(BulletManager.IDS);
+        Assert.Empty(BulletManager.BulletsToAdd);
+        Assert.Empty(BulletManager.IdsToRemove);
         Assert.NotSame(kept, ObjectPool.GetInstance().GetBullet("YoumuC/BulletN", Vector3.zero, Quaternion.identity));
     }
 
@@ -339,7 +339,7 @@ public class SceneTests
         Assert.Equal((points + 1).ToString(), Find<UIS>().texta.text);
 
         Load("Main");
-        AudioManager.Instance.StarDeathAudio(2, 0);
+        AudioManager.Instance.StartDeathAudio(2, 0);
         Step("449");
         Assert.Equal("death", Music);
         Step("");

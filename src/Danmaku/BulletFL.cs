@@ -22,13 +22,13 @@ namespace Danmaku
         public int CreateCount;
         public float SpdMin;
         public float SpdZone;
-        float TJ;
+        float judgeTime;
         #region Methods
         public override void Initialization()
         {
             speed = speedIni;
             time = 0;
-            TJ = 0;
+            judgeTime = 0;
             GrazeJudged = false;
 
         }
@@ -42,21 +42,20 @@ namespace Danmaku
             {
                 for (int Count = 0; Count < CreateCount; Count++)
                 {
-                    Vector2 Speed1;
-                    Speed1 = Random.onUnitSphere;
+                    Vector2 newDirection = Random.onUnitSphere;
                     float Spd = Random.value * SpdZone + SpdMin;
                     BulletNormal newBullet = ObjectPool.GetInstance().GetBullet("YoumuC/BulletN", Vector2.zero, Quaternion.identity).GetComponent<BulletNormal>();
                     newBullet.source = source;
                     newBullet.enemyTarget = enemyTarget;
-                    newBullet.Direction = Speed1;
+                    newBullet.Direction = newDirection;
                     newBullet.speed = Spd;
                     newBullet.Position = Position;
                 }
                 ObjectPool.GetInstance().RecycleObj(gameObject);
             }
-            if (time > TJ)
+            if (time > judgeTime)
             {
-                TJ += 0.1f;
+                judgeTime += 0.1f;
                 if ((enemyTarget.Position - Position).magnitude <= (radius + enemyTarget.Radius))
                 {
                     enemyTarget.BeDamageBySkill(damage, source,Vector2.zero);

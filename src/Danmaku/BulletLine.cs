@@ -7,7 +7,7 @@ namespace Danmaku
 
 
 
-        //Vector_2 OfDirection Realdirection
+        //Direction
         private Vector2 D;
 
         public float radius;

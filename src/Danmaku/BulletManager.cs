@@ -18,10 +18,10 @@ namespace Danmaku
         public static Dictionary<int, Bullet> bullets = new Dictionary<int, Bullet>();
 
         //需要剔除的子弹id
-        public static List<int> IDS = new List<int>();
+        public static List<int> IdsToRemove = new List<int>();
 
         //需要添加的子弹
-        public static List<Bullet> IAS = new List<Bullet>();
+        public static List<Bullet> BulletsToAdd = new List<Bullet>();
 
         public static void ClearBulletManager()
         {
@@ -30,14 +30,14 @@ namespace Danmaku
                 bullets.Clear();
             }
 
-            if(IDS.Count > 0)
+            if(IdsToRemove.Count > 0)
             {
-                IDS.Clear();
+                IdsToRemove.Clear();
             }
 
-            if (IAS.Count > 0)
+            if (BulletsToAdd.Count > 0)
             {
-                IAS.Clear();
+                BulletsToAdd.Clear();
             }
 
         }
@@ -53,13 +53,13 @@ namespace Danmaku
             // Ids come from one static counter that ClearBulletManager does not reset, so they
             // stay unique across clears.
             b.id = Id++;
-            IAS.Add(b);
+            BulletsToAdd.Add(b);
             b.Initialization();
         }
 
         public static void RemoveBullet(Bullet b)
         {
-            IDS.Add(b.id);
+            IdsToRemove.Add(b.id);
         }
 
         // Update is called once per frame
@@ -72,17 +72,17 @@ namespace Danmaku
 
             // Removals run before additions, so a bullet removed in the same frame it was inserted
             // is still added.
-            foreach (int i in IDS)
+            foreach (int i in IdsToRemove)
             {
                 bullets.Remove(i);
             }
-            IDS.Clear();
+            IdsToRemove.Clear();
 
-            foreach(Bullet b in IAS)
+            foreach(Bullet b in BulletsToAdd)
             {
                 bullets.Add(b.id, b);
             }
-            IAS.Clear();
+            BulletsToAdd.Clear();
 
         }
 

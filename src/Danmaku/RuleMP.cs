@@ -3,9 +3,9 @@ namespace Danmaku
 {
     public class RuleMP : ExecuteRule
     {
-        public RuleMP(Character owmer, int mp)
+        public RuleMP(Character owner, int mp)
         {
-            owner = owmer;
+            this.owner = owner;
             MP = mp;
         }
         private Character owner;

@@ -138,7 +138,7 @@ namespace Danmaku
                         GameSystem.BPoint++;
                     else
                         GameSystem.APoint++;
-                    AudioManager.Instance.StarDeathAudio(2, 0);
+                    AudioManager.Instance.StartDeathAudio(2, 0);
                     if (explosion)
                     {
                         explosion.Play();

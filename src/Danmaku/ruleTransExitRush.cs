@@ -4,15 +4,15 @@ namespace Danmaku
 {
     public class ruleTransExitRush:ExecuteRule
     {
-        YoumuC.StateRush r;
+        YoumuC.StateRush rush;
         public ruleTransExitRush(YoumuC.StateRush rush)
         {
-            r = rush;
+            this.rush = rush;
         }
 
         public override bool RuleExecute()
         {
-            return r.Speed < 3;
+            return rush.Speed < 3;
         }
     }
 }
