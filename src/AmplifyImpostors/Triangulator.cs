@@ -67,7 +67,7 @@ namespace AmplifyImpostors
 			// triangles found so far, in emitted order and without the final reversal.
 			int count = 2 * nv;
 			int triangleCount = 0;
-			for( int m = 0, v = nv - 1; nv > 2; )
+			for( int v = nv - 1; nv > 2; )
 			{
 				if( ( count-- ) <= 0 )
 					return indices.ToArray();

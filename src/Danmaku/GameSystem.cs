@@ -119,11 +119,10 @@ namespace Danmaku
             Vector2 PointToStart, PointToEnd;
             PointToStart = Point - LineStart;
             PointToEnd = Point - LineEnd;
-            Vector3 Temp = Vector3.Cross(PointToStart, PointToEnd);
-            float TempMagnitude = Temp.magnitude;
+            float CrossMagnitude = Vector3.Cross(PointToStart, PointToEnd).magnitude;
             float DistancePointToStart = PointToStart.magnitude;
             float DistancePointToEnd = PointToEnd.magnitude;
-            if (TempMagnitude == 0)
+            if (CrossMagnitude == 0)
             {
                 if (Vector3.Dot(PointToStart, PointToEnd) <= 0)
                 {
@@ -147,7 +146,7 @@ namespace Danmaku
             }
             else
             {
-                return TempMagnitude / Distance_StartTOEnd;
+                return CrossMagnitude / Distance_StartTOEnd;
             }
         }
         /// <summary>
@@ -185,7 +184,6 @@ namespace Danmaku
             {
                 pointList.AddLast(P1);                                   //Add A
                 Vector3 tempBeforeP1 = P1;
-                Vector3 test = new Vector3(0, 90 / (PlateCount - 1), 0);
                 for (int Count = 0; Count < PlateCount - 2; Count++)        //Horizontal Rotation
                 {
                     tempBeforeP1 = tempHorizontalM.MultiplyVector(tempBeforeP1);

@@ -34,9 +34,6 @@ namespace Danmaku
                     owner.owner.SilenceTimeA = 4;
                 }
                 Vector2 center = owner.owner.Position;
-                float angle = owner.owner.AngleDiration * Mathf.PI / 180;
-                Vector2 dirOff = new Vector2(Mathf.Sin(angle), Mathf.Cos(angle)) * 2.5f;
-                Vector2 pos = center + dirOff;
                 switch (state)
                 {
                     case CharacterState.Rush://生成两个朝前的激光

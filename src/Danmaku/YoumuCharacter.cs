@@ -41,18 +41,16 @@ namespace Danmaku
                 SkillSystem.skills.Add(new SkillThrowBed(SkillSystem));
 
 
-                int _l = 20000;
-                HPMax = _l;
-                HP = _l;
+                HPMax = 20000;
+                HP = 20000;
                 MpMax = 600;
                 MP = 150;
 
-                _l = 100;
-                spBMax = _l;
-                SPB = _l;
+                spBMax = 100;
+                SPB = 100;
 
-                spAMax = _l;
-                SPA = _l;
+                spAMax = 100;
+                SPA = 100;
 
                 ActionInit();
             }

@@ -71,7 +71,7 @@ namespace Danmaku.MIROBEXCharacter
                 if ((bool)RuleComplete == false)
                 {
                     Vector3 tempBulletScale = bullet.transform.localScale;
-                    tempBulletScale = new Vector3(tempBulletScale.x + expandSpeed * Time.deltaTime, tempBulletScale.y * 1, tempBulletScale.z + expandSpeed *Time.deltaTime);
+                    tempBulletScale = new Vector3(tempBulletScale.x + expandSpeed * Time.deltaTime, tempBulletScale.y, tempBulletScale.z + expandSpeed *Time.deltaTime);
                     bullet.transform.localScale = tempBulletScale;
                     bullet.transform.position = source;
                 }
