@@ -19,7 +19,7 @@ namespace Danmaku
             {
                 get
                 {
-                    float Angle = Mathf.PI / 180 * model.transform.eulerAngles.y;
+                    float Angle = Mathf.Deg2Rad * model.transform.eulerAngles.y;
                     return new Vector2(Mathf.Sin(Angle), Mathf.Cos(Angle));
                 }
                 set
